@@ -722,7 +722,7 @@ public class GameOverUIController : MonoBehaviour
                 {
                     times = PlayerBufferCtrl.doubleTimes;
                 }
-                IAP_Ad.ShowAD(new IAP_Ad.AdCallbackGem(source: "Dam_Freevideowatch", action: () =>
+                IAP_Ad.ShowAD(new IAP_Ad.AdCallbackGem(0, "Dam_Freevideowatch", () =>
                 {
                     MonoSingleton<RewardManager>.Instance.ShowReward(RewardType.WatchAd, RewardGood.gem, 25 * times, () =>
                     {
@@ -1268,9 +1268,9 @@ public class GameOverUIController : MonoBehaviour
         // The chosen tank id is kept in the field so that the icon load below and the ad callback
         // refer to the same tank.
         _demoPlayPath = tempPath;
-        // Outside the Endless and HighLevel modes this array stays empty.
+        // HighLevel pays gems and offers the gem card; every other mode offers the coin card.
         string[] texPath = new string[] { };
-        if (GlobalPersistanceData.CurrentGameMode == GlobalPersistanceData.GameMode.Endless)
+        if (GlobalPersistanceData.CurrentGameMode != GlobalPersistanceData.GameMode.HighLevel)
         {
             // The fourth entry is the demoPlayPath constant, not a path. It routes the switch to
             // the try-this-tank case, and the sprite for that case is loaded from _demoPlayPath.
@@ -1386,7 +1386,7 @@ public class GameOverUIController : MonoBehaviour
                     if (IAP_Ad.GetIsVideoADPlayable(1))
                     {
                         Singleton<GameAnalysticCtrl>.Instance.videoId = 2;
-                        IAP_Ad.ShowAD(new IAP_Ad.AdCallbackGem(source: "Dam_Freevideowatch", action: () =>
+                        IAP_Ad.ShowAD(new IAP_Ad.AdCallbackGem(0, "Dam_Freevideowatch", () =>
                         {
                             FlowAnalytics.Instance.GA_EVENT_GAME_FLOW("ga");
                             MonoSingleton<RewardManager>.Instance.ShowReward(RewardType.WatchAd, RewardGood.gem, 25, OnGetRewardSuccess);

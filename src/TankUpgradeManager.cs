@@ -138,6 +138,7 @@ public class TankUpgradeManager : Singleton<TankUpgradeManager>
             dicTankLevel.Add(tankId, 0);
         }
         SetIsShowPoint();
+        GameEvent.eventTankUpgradeSuccess.Invoke(tankId, TankUpgradeState.FinishUpgrade);
     }
     /// <summary>
     /// 界面刷新时调用

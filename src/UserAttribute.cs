@@ -63,23 +63,38 @@ public class UserAttribute : MonoBehaviour {
     }
 
     private void Start() {
+        isInit = true;
     }
 
     public string GetCountryCode() {
-        return string.Empty;
+        return country;
     }
 
     private void GetDeviceInfo() {
+        device_model = SystemInfo.deviceModel;
+        device_type = SystemInfo.deviceType.ToString();
+        platform_version = SystemInfo.operatingSystem;
+        device_size = Screen.width + "x" + Screen.height;
+        language = Application.systemLanguage.ToString();
+        app_version = Application.version;
+        if (!PlayerPrefs.HasKey("HwAnalyticsID"))
+        {
+            PlayerPrefs.SetString("HwAnalyticsID", Guid.NewGuid().ToString("N"));
+            PlayerPrefs.Save();
+        }
     }
     public void LogEvent(HwAnalyticEventType eventType, string category, string action = "", string label = "")
     {
+        analyitcDatas.Add(new AnalyitcData { app_id = appid, cid = device_id, t = eventType, ec = category, ea = action, el = label,
+            app_version = app_version, country = GetCountryCode(), device_type = device_type, device_size = device_size,
+            device_model = device_model, platform_version = platform_version, language = language });
     }
 
 
     private IEnumerator LogEventProcess(AnalyitcData data)
     {
-      
-        yield break;
+        yield return null;
+        AnalyticsServer.Receive(System.Text.Json.JsonSerializer.Serialize(data, new System.Text.Json.JsonSerializerOptions { IncludeFields = true }));
     }
 
     private void Update() {

@@ -44,5 +44,6 @@ public class VibratorCtrl : MonoBehaviour {
 
     public void playVibrator()
     {
+        Handheld.Vibrate();
     }
 }

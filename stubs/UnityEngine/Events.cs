@@ -1,0 +1,101 @@
+// Stand-in for the Unity engine: UnityEngine.Events (UnityEvent with 0, 1 and 2 arguments, UnityAction).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+
+    public abstract class UnityEventBase
+    {
+        private readonly List<Delegate> listeners = new List<Delegate>();
+
+        protected void Add(Delegate call)
+        {
+            listeners.Add(call);
+        }
+
+        protected void Remove(Delegate call)
+        {
+            listeners.RemoveAll(d => d.Equals(call));
+        }
+
+        // A copy, so listeners added or removed while the event runs do not disturb it.
+        protected Delegate[] Listeners()
+        {
+            return listeners.ToArray();
+        }
+
+        public void RemoveAllListeners()
+        {
+            listeners.Clear();
+        }
+    }
+
+    public class UnityEvent : UnityEventBase
+    {
+        public void AddListener(UnityAction call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke()
+        {
+            foreach (UnityAction call in Listeners())
+            {
+                call();
+            }
+        }
+    }
+
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in Listeners())
+            {
+                call(arg0);
+            }
+        }
+    }
+
+    public class UnityEvent<T0, T1> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0, T1> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0, T1> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0, T1 arg1)
+        {
+            foreach (UnityAction<T0, T1> call in Listeners())
+            {
+                call(arg0, arg1);
+            }
+        }
+    }
+}
