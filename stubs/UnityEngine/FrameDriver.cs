@@ -39,14 +39,19 @@ namespace UnityEngine
             PlayerPrefs.Save();
         }
 
-        // Destroys every object (OnDisable/OnDestroy run), empties the scene, clears Time, Input and the loaded assets.
+        // Destroys every object (OnDisable/OnDestroy run), empties the scene, clears Time, Input, the loaded assets,
+        // the PlayerPrefs read so far and AudioListener; Application settings stay as set.
         public static void Reset()
         {
-            foreach (GameObject go in SceneState.objects.ToArray())
+            // Again while OnDestroy calls made new objects (a singleton looked up while quitting).
+            for (int pass = 0; pass < 10 && SceneState.objects.Count > 0; pass++)
             {
-                if (go.transform.parent == null)
+                foreach (GameObject go in SceneState.objects.ToArray())
                 {
-                    Object.Destroy(go);
+                    if (go.transform.parent == null)
+                    {
+                        Object.Destroy(go);
+                    }
                 }
             }
             SceneState.objects.Clear();
@@ -59,6 +64,8 @@ namespace UnityEngine
             Input.backPending = false;
             Input.backDown = false;
             Resources.Clear();
+            AudioListener.volume = 1;
+            AudioListener.pause = false;
             PlayerPrefs.Unload();
         }
 

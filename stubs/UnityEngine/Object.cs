@@ -459,6 +459,6 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 anchoredPosition { get; set; }
-        public Vector2 sizeDelta { get; set; }
+        public Vector2 sizeDelta { get; set; } = new Vector2(100, 100);
     }
 }

@@ -44,6 +44,14 @@ namespace UnityEngine.UI
     {
         public Sprite sprite { get; set; }
         public float fillAmount { get; set; } = 1;
+
+        /// <summary>
+        /// The stand-in's sprites are blank 1x1 placeholders.
+        /// </summary>
+        public override void SetNativeSize()
+        {
+            if (sprite != null) rectTransform.sizeDelta = new Vector2(1, 1);
+        }
     }
 
     public class Selectable : UIBehaviour
