@@ -219,6 +219,8 @@ public static class Scene
         return () =>
         {
             GlobalPersistanceData.CurrentGameMode = mode;
+            // The battle records who destroyed the player's tank before the round ends.
+            GameOverUIController.hurtMenName = a[5];
             GameOverUIController.ShowGameOverUI(n[1], n[2], n[3], n[4], a[5], n[6]);
         };
     }
