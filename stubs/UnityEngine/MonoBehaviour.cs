@@ -74,11 +74,6 @@ namespace UnityEngine
             }
         }
 
-        public void StopAllCoroutines()
-        {
-            SceneState.StopCoroutines(this);
-        }
-
         public void Invoke(string methodName, float time)
         {
             MethodInfo m = SceneState.FindMethod(GetType(), methodName, 0);
