@@ -4,7 +4,7 @@ using UniRx;
 /// <summary>
 /// 玩家存档: coins, gems, tanks and the current game mode, saved with ES2 on every change.
 /// </summary>
-public class GlobalPersistanceData
+public class GlobalPersistanceData : Singleton<GlobalPersistanceData>
 {
     public enum GameMode
     {
@@ -19,19 +19,6 @@ public class GlobalPersistanceData
     const string currentTankKey = "GlobalPersistanceData_MyCurrentTankID";
     const string videoCoinTimeKey = "GlobalPersistanceData_videoCoinTime";
     const string tankFreeKey = "GlobalPersistanceData_TankFree";
-
-    private static GlobalPersistanceData instance;
-    public static GlobalPersistanceData Instance
-    {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new GlobalPersistanceData();
-            }
-            return instance;
-        }
-    }
 
     public static GameMode CurrentGameMode = GameMode.Endless;
 

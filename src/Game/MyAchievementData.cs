@@ -3,24 +3,13 @@ using UniRx;
 /// <summary>
 /// 成就数据: the one-time share award.
 /// </summary>
-public class MyAchievementData
+public class MyAchievementData : Singleton<MyAchievementData>
 {
     const string shareAwardKey = "MyAchievementData_ShareAward";
 
-    private static MyAchievementData instance;
-    public static MyAchievementData Instance
-    {
-        get
-        {
-            if (instance == null)
-            {
-                instance = new MyAchievementData();
-            }
-            return instance;
-        }
-    }
-
     public ReactiveProperty<bool> ShareAward = new ReactiveProperty<bool>(Singleton<TjTools>.Instance.LoadES2<bool>(shareAwardKey, true));
+
+    private MyAchievementData() { }
 
     public static void SetShareAward(bool value)
     {
