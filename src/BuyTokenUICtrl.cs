@@ -84,7 +84,8 @@ public class BuyTokenUICtrl : MonoBehaviour
         buyShowInfoList = new List<BuyShowInfo>();
     }
 
-    void OnDestroy() { Instance = null; }
+    void OnDestroy() { Instance = null; gemVideoSubscription?.Dispose(); coinVideoSubscription?.Dispose(); }
+    IDisposable gemVideoSubscription, coinVideoSubscription;
     int totalTimer = 0;
 
     bool canCoinShow = false;
@@ -136,22 +137,23 @@ public class BuyTokenUICtrl : MonoBehaviour
             GameAnalysticCtrl.Instance.GA_Shop();
         });
         CloseWindowBTN.onClick.AddListener(Hide);
-        IAP_Ad.IsVideoADPlayable.Subscribe(x =>
+        gemVideoSubscription = IAP_Ad.IsVideoADPlayable.Subscribe(x =>
         {
             // Unity's object bool check skips the update if the button has been destroyed.
             if (GemTier1BTN)
             {
-                canGemShow = true;
+                canGemShow = x;
                 checkTime();
             }
         });
-        IAP_Ad.IsVideoADPlayable.Subscribe(x =>
+        coinVideoSubscription = IAP_Ad.IsVideoADPlayable.Subscribe(x =>
         {
             // Coin video availability follows the emitted value, with the same destroyed-object
             // guard as above.
             if (CoinTier1BTN)
             {
                 canCoinShow = x;
+                checkTime();
             }
         });
         GGManager.Log("Buytankui 隐藏视频按钮");

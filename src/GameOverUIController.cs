@@ -243,17 +243,17 @@ public class GameOverUIController : MonoBehaviour
     }
     public static void ShowGameOverUI(int _killCount, int level, int task, int goldCount, string killByWho, int rank)
     {
+        if (instance == null)
+        {
+            GameObject ui = Instantiate(Resources.Load<GameObject>("GameOverUI"));
+            instance = ui.GetComponent<GameOverUIController>();
+        }
         instance.inGameOver = true;
         instance.goldCount = goldCount;
         GameOverUIController.killCount = _killCount;
         instance.level = level;
         instance.task = task;
         instance.killByWho = killByWho;
-
-        if (instance == null)
-        {
-            GameObject ui = Instantiate(Resources.Load<GameObject>("GameOverUI"));
-        }
 
         // istrue guards against opening twice. A second call still overwrites the round fields
         // above before returning.
@@ -1430,13 +1430,15 @@ public class GameOverUIController : MonoBehaviour
         }
     }
 
+    IDisposable noAdTipTimer;
     void NoAdTip()
     {
         noadTipCanvasGroup.DOKill();
         noadTipCanvasGroup.alpha = 1;
         // The no-ad tip stays fully visible for one second, then fades out over one second. DOKill
-        // first stops an earlier fade, so taps in a row restart the timing.
-        Observable.Timer(TimeSpan.FromSeconds(1)).Subscribe(_ =>
+        // stops an earlier fade and the earlier timer is disposed, so taps in a row restart the timing.
+        noAdTipTimer?.Dispose();
+        noAdTipTimer = Observable.Timer(TimeSpan.FromSeconds(1)).Subscribe(_ =>
         {
             noadTipCanvasGroup.DOFade(0, 1);
         });

@@ -2,6 +2,8 @@ using System.Collections.Generic;
 using UnityEngine;
 using UniRx;
 using System;
+using System.Globalization;
+using System.Text.RegularExpressions;
 
 public class IAP_Ad {
     #region GamePlane
@@ -271,11 +273,10 @@ public class IAP_Ad {
             if (i.Value.goodId == id) {
                 if (TankFreeManager.tanFreeBuySuccessEvent != null) {
                     TankFreeManager.tanFreeBuySuccessEvent();
-                    // The price string is parsed after stripping a leading "$ ". Any other
-                    // currency format makes float.Parse throw before RmInterAds runs, and the tank
-                    // event has already fired by then.
-                    Debug.Log("购买礼包价格：" + float.Parse(i.Value.localPrice.Replace("$ ", string.Empty)));
-                    RmInterAds(float.Parse(i.Value.localPrice.Replace("$ ", string.Empty)));
+                    // The amount is read from the store's localized price text, in any currency
+                    // format.
+                    Debug.Log("购买礼包价格：" + LocalPriceValue(i.Value.localPrice));
+                    RmInterAds(LocalPriceValue(i.Value.localPrice));
                     return;
                 }
             }
@@ -343,11 +344,10 @@ public class IAP_Ad {
                     }
                 case "commodity19":
                     {
-                        // The gift price comes from config as text. double.Parse uses the current
-                        // culture, so a decimal comma locale reads "4.99" differently or throws.
-                        // Here ads are removed before the award. In the other gift cases the award
-                        // comes first, so a parse failure there still leaves the award granted.
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        // The gift price comes from config as text with a decimal point, so it is
+                        // read in the invariant culture. Here ads are removed before the award; in
+                        // the other gift cases the award comes first.
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
                     }
@@ -356,70 +356,70 @@ public class IAP_Ad {
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity21":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity22":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity23":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity24":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity25":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity26":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity27":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity28":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 case "commodity29":
                     {
                         GA_Ctrl.BuyGift(true);
                         GiftPackageCtrl.instance.BuySucceAward(MyInfoData.getGiftPackageConfigure(id));
-                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value));
+                        RmInterAds(double.Parse(MyInfoData.getGiftPackageConfigure(id).Value, CultureInfo.InvariantCulture));
                     }
                     break;
                 // Ad removal is saved directly and skips RmInterAds, so it never touches the
@@ -469,6 +469,18 @@ public class IAP_Ad {
     /// removes ads. Example: a 0.99 buy then a 2.99 buy gives marker, then removal. Once
     /// AdMgr.noAdKey exists it returns early, so the marker is not written again.
     /// </summary>
+    /// <summary>
+    /// The amount in a store's localized price text, whatever its currency sign and decimal mark:
+    /// "$ 1.99", "US$1.99" and "1,99 €" give 1.99, "¥1,200" gives 1200.
+    /// </summary>
+    static float LocalPriceValue(string localPrice) {
+        string number = Regex.Match(localPrice, @"\d[\d.,]*").Value.TrimEnd('.', ',');
+        int mark = number.LastIndexOfAny(new[] { '.', ',' });
+        // A mark with one or two digits after it is the decimal mark; any other mark groups thousands.
+        int decimals = mark >= 0 && number.Length - mark <= 3 ? number.Length - mark - 1 : 0;
+        return (float)(double.Parse(number.Replace(".", string.Empty).Replace(",", string.Empty), CultureInfo.InvariantCulture) / Math.Pow(10, decimals));
+    }
+
     public static void RmInterAds(double coins) {
         if (ES2.Exists(AdMgr.noAdKey)) {
             Debug.Log("purch noad exist");

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -96,12 +97,12 @@ public class MyInfoData
 		// example, hp "20" gives healthRate 1 + 20/100 = 1.2.
 		if (entity.iD.ID == ID && tankUpgradeConfig != null)
 		{
-			healthRate += float.Parse(tankUpgradeConfig.hp) / 100f;
-			attackRate += float.Parse(tankUpgradeConfig.attack) / 100f;
-			moveSpeedRate += float.Parse(tankUpgradeConfig.moveSpeed) / 100f;
-			attackSpeedRate += float.Parse(tankUpgradeConfig.attackSpeed) / 100f;
-			shootRangeRate += float.Parse(tankUpgradeConfig.shootRange) / 100f;
-			critRate += float.Parse(tankUpgradeConfig.crit) / 100f;
+			healthRate += float.Parse(tankUpgradeConfig.hp, CultureInfo.InvariantCulture) / 100f;
+			attackRate += float.Parse(tankUpgradeConfig.attack, CultureInfo.InvariantCulture) / 100f;
+			moveSpeedRate += float.Parse(tankUpgradeConfig.moveSpeed, CultureInfo.InvariantCulture) / 100f;
+			attackSpeedRate += float.Parse(tankUpgradeConfig.attackSpeed, CultureInfo.InvariantCulture) / 100f;
+			shootRangeRate += float.Parse(tankUpgradeConfig.shootRange, CultureInfo.InvariantCulture) / 100f;
+			critRate += float.Parse(tankUpgradeConfig.crit, CultureInfo.InvariantCulture) / 100f;
 		}
 		if (levelData != null)
 		{
@@ -115,27 +116,27 @@ public class MyInfoData
 			// row. If no row matches aiLevel, that lookup returns null and this line throws.
 			if (!string.IsNullOrEmpty(aiLevel))
 			{
-				entity.AddHealth(float.Parse(getAIInfoConfigure(aiLevel).bloodPercent) * float.Parse(levelData.Health) * float.Parse(tankSkinConfigure.Health) * healthRate);
+				entity.AddHealth(float.Parse(getAIInfoConfigure(aiLevel).bloodPercent, CultureInfo.InvariantCulture) * float.Parse(levelData.Health, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.Health, CultureInfo.InvariantCulture) * healthRate);
 			}
 			else
 			{
-				entity.AddHealth(float.Parse(levelData.Health) * float.Parse(tankSkinConfigure.Health) * healthRate);
+				entity.AddHealth(float.Parse(levelData.Health, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.Health, CultureInfo.InvariantCulture) * healthRate);
 			}
-			entity.AddAttack(float.Parse(levelData.Attack) * float.Parse(tankSkinConfigure.Attack) * attackRate);
+			entity.AddAttack(float.Parse(levelData.Attack, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.Attack, CultureInfo.InvariantCulture) * attackRate);
 			// Move speed is stored as the second argument of ExtraSpeed, with the first argument
 			// set to 0 and the third to 1.
-			entity.ReplaceExtraSpeed(0f, float.Parse(levelData.MoveSpeed) * float.Parse(tankSkinConfigure.MoveSpeed) * moveSpeedRate, 1f);
-			entity.ReplaceMoreAttackSpeed(float.Parse(levelData.AttackSpeed) * float.Parse(tankSkinConfigure.AttackSpeed) * attackSpeedRate, 0f);
-			entity.AddShootRange(float.Parse(levelData.ShootRange) * float.Parse(tankSkinConfigure.ShootRange) * shootRangeRate);
-			entity.AddShellSpeed(float.Parse(levelData.ShellSpeed) * float.Parse(tankSkinConfigure.ShellSpeed));
+			entity.ReplaceExtraSpeed(0f, float.Parse(levelData.MoveSpeed, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.MoveSpeed, CultureInfo.InvariantCulture) * moveSpeedRate, 1f);
+			entity.ReplaceMoreAttackSpeed(float.Parse(levelData.AttackSpeed, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.AttackSpeed, CultureInfo.InvariantCulture) * attackSpeedRate, 0f);
+			entity.AddShootRange(float.Parse(levelData.ShootRange, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.ShootRange, CultureInfo.InvariantCulture) * shootRangeRate);
+			entity.AddShellSpeed(float.Parse(levelData.ShellSpeed, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.ShellSpeed, CultureInfo.InvariantCulture));
 			// Bag count adds the level and skin values instead of multiplying them. This is why
 			// the default skin row uses "0" for it and "1" for the other fields.
 			entity.AddBagCount(int.Parse(levelData.BagCount) + int.Parse(tankSkinConfigure.BagCount));
 			// The current bag count starts out equal to the full bag count.
 			entity.AddCurrentBagCount(int.Parse(levelData.BagCount) + int.Parse(tankSkinConfigure.BagCount));
-			entity.AddCrit(float.Parse(levelData.Crit) * float.Parse(tankSkinConfigure.Crit) * critRate);
-			entity.AddAttenuationCoefficient(float.Parse(levelData.AttenuationCoefficient) * float.Parse(tankSkinConfigure.AttenuationCoefficient));
-			entity.AddAttackRange(float.Parse(levelData.AttackRange) * float.Parse(tankSkinConfigure.AttackRange));
+			entity.AddCrit(float.Parse(levelData.Crit, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.Crit, CultureInfo.InvariantCulture) * critRate);
+			entity.AddAttenuationCoefficient(float.Parse(levelData.AttenuationCoefficient, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.AttenuationCoefficient, CultureInfo.InvariantCulture));
+			entity.AddAttackRange(float.Parse(levelData.AttackRange, CultureInfo.InvariantCulture) * float.Parse(tankSkinConfigure.AttackRange, CultureInfo.InvariantCulture));
 			// Through and Elastic come only from the level row. bool.Parse accepts only "True" or
 			// "False", ignoring case.
 			entity.AddThrough(bool.Parse(levelData.Through));
@@ -311,9 +312,8 @@ public class MyInfoData
 			{
 				while (list.Count > 4)
 				{
-					// The integer Range excludes its upper bound, so the last list element is
-					// never picked for removal.
-					int index = UnityEngine.Random.Range(0, list.Count - 1);
+					// The integer Range excludes its upper bound, so any element may be picked.
+					int index = UnityEngine.Random.Range(0, list.Count);
 					list.Remove(list[index]);
 				}
 			}

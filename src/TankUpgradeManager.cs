@@ -206,10 +206,10 @@ public class TankUpgradeManager : Singleton<TankUpgradeManager>
         bool dd=false;
         foreach (var item in dicTankLevel)
         {
-            // The badge lights when any owned tank's next level is affordable at its current
-            // level's coin cost.
+            // The badge lights when any owned tank below the cap of 9 has its next level
+            // affordable at its current level's coin cost.
             TankUpgradeConfig config= MyInfoData.getTankUpgradeConfig(item.Key)[item.Value];
-            if(GlobalPersistanceData.GetCoinCount()>=int.Parse(config.consumeCoin))
+            if(item.Value < 9 && GlobalPersistanceData.GetCoinCount()>=int.Parse(config.consumeCoin))
             {
                 dd = true;
                 break;

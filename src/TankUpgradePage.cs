@@ -2,6 +2,7 @@ using DG.Tweening;
 using HW.UI;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
@@ -248,7 +249,7 @@ public class TankUpgradePage : TTUIPage
         levelTxt.text = string.Format("Lv.{0}", int.Parse(data.tankUpgradeConfig.level) + 1);
         // This is the number of minutes an ad removes. For example, reducePercent 0.25 with
         // consumeTime 600 s gives 150 s / 60 = 2. A result below one minute is shown as 1.
-        int time = (int)((float.Parse(data.tankUpgradeConfig.reducePercent) * float.Parse(data.tankUpgradeConfig.consumeTime) / 60));
+        int time = (int)((float.Parse(data.tankUpgradeConfig.reducePercent, CultureInfo.InvariantCulture) * float.Parse(data.tankUpgradeConfig.consumeTime, CultureInfo.InvariantCulture) / 60));
         time = (time == 0 ? 1 : time);
         reduceTimeBtText.text = "-" + string.Format(MainMenuUICtrl.getContentTxt("241"), time);
         updateBtText.text = data.tankUpgradeConfig.consumeCoin;
@@ -272,44 +273,44 @@ public class TankUpgradePage : TTUIPage
                     ShowProperty(propertyTxt, percentTxt, gridImg,
                         MainMenuUICtrl.getContentTxt("216"),
                         data.tankUpgradeConfig.attack,
-                        float.Parse(data.tankUpgradeConfig.attack) / float.Parse(data.tankUpgradeMaxConfig.attack));
+                        float.Parse(data.tankUpgradeConfig.attack, CultureInfo.InvariantCulture) / float.Parse(data.tankUpgradeMaxConfig.attack, CultureInfo.InvariantCulture));
                     break;
                 case 1:
                     ShowProperty(propertyTxt, percentTxt, gridImg,
                         MainMenuUICtrl.getContentTxt("215"),
                         data.tankUpgradeConfig.hp,
-                        float.Parse(data.tankUpgradeConfig.hp) / float.Parse(data.tankUpgradeMaxConfig.hp));
+                        float.Parse(data.tankUpgradeConfig.hp, CultureInfo.InvariantCulture) / float.Parse(data.tankUpgradeMaxConfig.hp, CultureInfo.InvariantCulture));
                     break;
                 case 2:
                     ShowProperty(propertyTxt, percentTxt, gridImg,
                         MainMenuUICtrl.getContentTxt("218"),
                         data.tankUpgradeConfig.attackSpeed,
-                        float.Parse(data.tankUpgradeConfig.attackSpeed) / float.Parse(data.tankUpgradeMaxConfig.attackSpeed));
+                        float.Parse(data.tankUpgradeConfig.attackSpeed, CultureInfo.InvariantCulture) / float.Parse(data.tankUpgradeMaxConfig.attackSpeed, CultureInfo.InvariantCulture));
                     break;
                 case 3:
                     ShowProperty(propertyTxt, percentTxt, gridImg,
                         MainMenuUICtrl.getContentTxt("221"),
                         data.tankUpgradeConfig.crit,
-                        float.Parse(data.tankUpgradeConfig.crit) / float.Parse(data.tankUpgradeMaxConfig.crit));
+                        float.Parse(data.tankUpgradeConfig.crit, CultureInfo.InvariantCulture) / float.Parse(data.tankUpgradeMaxConfig.crit, CultureInfo.InvariantCulture));
                     break;
                 case 4:
                     ShowProperty(propertyTxt, percentTxt, gridImg,
                         MainMenuUICtrl.getContentTxt("219"),
                         data.tankUpgradeConfig.shootRange,
-                        float.Parse(data.tankUpgradeConfig.shootRange) / float.Parse(data.tankUpgradeMaxConfig.shootRange));
+                        float.Parse(data.tankUpgradeConfig.shootRange, CultureInfo.InvariantCulture) / float.Parse(data.tankUpgradeMaxConfig.shootRange, CultureInfo.InvariantCulture));
                     break;
                 case 5:
                     ShowProperty(propertyTxt, percentTxt, gridImg,
                         MainMenuUICtrl.getContentTxt("217"),
                         data.tankUpgradeConfig.moveSpeed,
-                        float.Parse(data.tankUpgradeConfig.moveSpeed) / float.Parse(data.tankUpgradeMaxConfig.moveSpeed));
+                        float.Parse(data.tankUpgradeConfig.moveSpeed, CultureInfo.InvariantCulture) / float.Parse(data.tankUpgradeMaxConfig.moveSpeed, CultureInfo.InvariantCulture));
                     break;
                 // Offline reward is shown as "+value" rather than a percentage.
                 case 6:
                     ShowProperty(propertyTxt, percentTxt, gridImg,
                         MainMenuUICtrl.getContentTxt("251"),
                         data.tankUpgradeConfig.offLineReward,
-                        float.Parse(data.tankUpgradeConfig.offLineReward) / float.Parse(data.tankUpgradeMaxConfig.offLineReward),
+                        float.Parse(data.tankUpgradeConfig.offLineReward, CultureInfo.InvariantCulture) / float.Parse(data.tankUpgradeMaxConfig.offLineReward, CultureInfo.InvariantCulture),
                         isPercent: false);
                     break;
             }
@@ -385,8 +386,8 @@ public class TankUpgradePage : TTUIPage
             upgradeTimmingTxt,
             needSeconds,
             int.Parse(data.tankUpgradeConfig.consumeTime),
-            (int)(float.Parse(data.tankUpgradeConfig.reducePercent) *
-            float.Parse(data.tankUpgradeConfig.consumeTime)));
+            (int)(float.Parse(data.tankUpgradeConfig.reducePercent, CultureInfo.InvariantCulture) *
+            float.Parse(data.tankUpgradeConfig.consumeTime, CultureInfo.InvariantCulture)));
 
         if (GGManager.wudian == 0) return;
         reduceTimeBt.gameObject.SetActive(true);
@@ -502,8 +503,8 @@ public class TankUpgradePage : TTUIPage
                     data.dicTankUpgradeInfo[data.seleteTankId / 1000] =
                             data.dicTankUpgradeInfo[data.seleteTankId / 1000].
                             AddSeconds(
-                                -(double)float.Parse(data.tankUpgradeConfig.reducePercent) *
-                                float.Parse(data.tankUpgradeConfig.consumeTime));
+                                -(double)float.Parse(data.tankUpgradeConfig.reducePercent, CultureInfo.InvariantCulture) *
+                                float.Parse(data.tankUpgradeConfig.consumeTime, CultureInfo.InvariantCulture));
                 }
                 TankUpgradeManager.Instance.RefleshTankUpgrade();
             }, null), null);

@@ -32,6 +32,8 @@ public class ConfigTests
         Fresh.Run(save =>
         {
             Fresh.Start(save);
+            // The tables' decimal points read the same on a device whose culture uses a decimal comma.
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             GameEntity player = Tank(MyInfoData.ID, "3001");
             MyInfoData.addTankEntityBasicData(player, 0, null);
             Assert.Equal("1 0 90 12 0/5/1 0.9/0 10 22 3 3 5 0.5 2 False False", Stats(player));

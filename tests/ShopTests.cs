@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using UnityEngine.UI;
 using Xunit;
@@ -104,6 +105,49 @@ public class ShopTests
             Purchaser.Instance.AnswerPaid(true);
             IAP_Ad.RequestBuy("commodity4");
             Assert.True(ES2.Exists(AdMgr.noAdKey));
+        });
+    }
+
+    [Fact]
+    public void DemoTankPriceInAnotherCurrencyAndGiftPriceOnACommaDeviceJudgeAdRemoval()
+    {
+        Fresh.Run(save =>
+        {
+            Fresh.Start(save);
+            Purchaser.Instance.AnswerPaid(true);
+            DemoGoodInfo demo = TankFreeManager.Instance.demoGoodInfoDic.Values.First();
+            demo.localPrice = "4,99 €";
+            bool unlocked = false;
+            // As the trial tank's offer does before its buy button is tapped.
+            TankFreeManager.tanFreeBuySuccessEvent = () => unlocked = true;
+            IAP_Ad.RequestBuy(demo.goodId);
+            Assert.True(unlocked);
+            Assert.True(ES2.Exists(AdMgr.noAdKey));
+        });
+        Fresh.Run(save =>
+        {
+            Fresh.Start(save);
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            Purchaser.Instance.AnswerPaid(true);
+            IAP_Ad.RequestBuy("commodity19");
+            Assert.False(ES2.Exists(AdMgr.noAdKey));
+            Assert.True(ES2.Exists("0.99buy"));
+        });
+    }
+
+    [Fact]
+    public void VideoButtonsAreOffWhileAVideoPlaysAndOnAgainOnceOneIsReady()
+    {
+        Fresh.Run(save =>
+        {
+            Fresh.Start(save);
+            Fresh.Cmd("upgrade");
+            Scene.Find("getBt").First().GetComponent<Button>().onClick.Invoke();
+            foreach (var button in new[] { "CoinTier1BTN", "GemTier1BTN", "watchAdBt" })
+                Assert.Contains("interactable=False", Fresh.Cmd("show " + button));
+            Fresh.Cmd("wait 1");
+            foreach (var button in new[] { "CoinTier1BTN", "GemTier1BTN", "watchAdBt" })
+                Assert.Contains("interactable=True", Fresh.Cmd("show " + button));
         });
     }
 

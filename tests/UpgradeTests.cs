@@ -150,6 +150,8 @@ public class UpgradeTests
         Fresh.Run(save =>
         {
             Fresh.Start(save);
+            // The reduce percent "0.2" reads the same on a device whose culture uses a decimal comma.
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             StartTimer();
             DateTime start = TankUpgradeManager.Instance.dicTankUpgradeInfo[1];
             Assert.Contains("text=-1 min", Fresh.Cmd("show reduceTimeBtText"));
