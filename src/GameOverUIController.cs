@@ -213,6 +213,7 @@ public class GameOverUIController : MonoBehaviour
 
     public void show()
     {
+        canvasGroup.DOKill();
         canvasGroup.alpha = 1;
         canvasGroup.blocksRaycasts = true;
         canvasGroup.interactable = true;

@@ -146,9 +146,11 @@ public class TankUpgradeManager : Singleton<TankUpgradeManager>
     public void RefleshTankUpgrade()
     {
         if (dicTankUpgradeInfo == null) return;
-        // Iterates a copy because the success events below remove entries from dicTankUpgradeInfo.
+        // Iterates a copy because the success events below remove entries from dicTankUpgradeInfo;
+        // an entry that a nested refresh (the page's, on FinishUpgrade) has finished is skipped.
         foreach (var item in new Dictionary<int, DateTime>(dicTankUpgradeInfo))
         {
+            if (!dicTankUpgradeInfo.ContainsKey(item.Key)) continue;
             // Remaining seconds equal the config duration minus time since the start, e.g. 600 -
             // 450 = 150; every pending tank must also be in dicTankLevel.
             int remainTime = int.Parse(MyInfoData.getTankUpgradeConfig(item.Key)[dicTankLevel[item.Key]].consumeTime) - (int)TjTools.Instance.GetSeconds(dicTankUpgradeInfo[item.Key], DateTime.Now);

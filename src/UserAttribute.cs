@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Security.Cryptography;
 using System.Text;
 using System;
+using System.Globalization;
 using UnityEngine;
 using Stores;
 
@@ -127,7 +128,7 @@ public class UserAttribute : MonoBehaviour {
             // Background stays shorter than 3 seconds are not logged as usage time.
             if (ts.TotalSeconds >= 3)
             {
-                LogEvent(HwAnalyticEventType.basic,HwConst.usertime, string.Empty, ts.TotalSeconds.ToString());
+                LogEvent(HwAnalyticEventType.basic,HwConst.usertime, string.Empty, ts.TotalSeconds.ToString(CultureInfo.InvariantCulture));
 
             }
             Debug.LogError("进入后台");

@@ -62,12 +62,14 @@ public class AnalyticsTests
             Assert.Empty(Sent("usertime"));
             Assert.Single(Sent("lanuch"));
             Thread.Sleep(3100);
+            // On a device whose culture uses a decimal comma the seconds still go with a point.
+            System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
             Fresh.Cmd("focus off");
             typeof(UserAttribute).GetField("startTime", BindingFlags.Instance | BindingFlags.NonPublic)
                 .SetValue(UserAttribute._instance, DateTime.Now.AddSeconds(-300));
             Fresh.Cmd("focus on");
             Fresh.Cmd("wait 1");
-            Assert.True(double.Parse(Sent("usertime").Single().GetProperty("el").GetString()) >= 3);
+            Assert.InRange(double.Parse(Sent("usertime").Single().GetProperty("el").GetString(), System.Globalization.CultureInfo.InvariantCulture), 3, 60);
             Assert.Equal(2, Sent("lanuch").Length);
         });
     }

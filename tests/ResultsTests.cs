@@ -127,6 +127,21 @@ public class ResultsTests
         });
     }
 
+    [Fact]
+    public void FailedReviveVideoLeavesTheResultsShown()
+    {
+        Fresh.Run(save =>
+        {
+            Fresh.Start(save);
+            Polymer.PolyBaseApi.failVideos = true;
+            Fresh.Cmd("gameover 12 3 0 120 Bob 2");
+            Fresh.Cmd("wait 1");
+            Fresh.Cmd("click reviveUIBtn");
+            Fresh.Cmd("wait 1.5");
+            Assert.Contains("alpha=1 interactable=True", Show("GameOver"));
+        });
+    }
+
     static int ShareGems()
     {
         int before = GlobalPersistanceData.Instance.MyGem.Value;

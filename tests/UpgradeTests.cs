@@ -145,6 +145,32 @@ public class UpgradeTests
     }
 
     [Fact]
+    public void TwoUpgradesThatEndedWhileThePageWasClosedBothFinishWhenItOpens()
+    {
+        Fresh.Run(save =>
+        {
+            string errors = "";
+            Application.logMessageReceived += (text, stack, type) => errors += text.Contains("Exception") ? text : "";
+            Fresh.Start(save);
+            MonoSingleton<RewardManager>.Instance.ShowReward(RewardType.WatchAd, RewardGood.tankSkin, 2001);
+            StartTimer();
+            GlobalPersistanceData.AddCoin(300);
+            Fresh.Cmd("click leftBt");
+            Fresh.Cmd("click upgradeBt");
+            Fresh.Cmd("click upgradeBt");
+            Fresh.Cmd("click closeBt");
+            Fresh.Cmd("wait 1");
+            // An hour passes.
+            foreach (int tank in new[] { 1, 2 })
+                TankUpgradeManager.Instance.dicTankUpgradeInfo[tank] = DateTime.Now.AddHours(-1);
+            Fresh.Cmd("upgrade");
+            Assert.Equal((2, 2), (TankUpgradeManager.Instance.dicTankLevel[1], TankUpgradeManager.Instance.dicTankLevel[2]));
+            Assert.Empty(TankUpgradeManager.Instance.dicTankUpgradeInfo);
+            Assert.Equal("", errors);
+        });
+    }
+
+    [Fact]
     public void ReduceTimeAdMovesTheTimerOnAndFinishesTheUpgradeOnceItPassesTheEnd()
     {
         Fresh.Run(save =>
