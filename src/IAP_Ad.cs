@@ -464,12 +464,6 @@ public class IAP_Ad {
     }
 
     /// <summary>
-    /// Grants ad removal by purchase value. One purchase above 3.90 removes ads at once. Smaller
-    /// purchases only set the "0.99buy" marker the first time, and the second small purchase
-    /// removes ads. Example: a 0.99 buy then a 2.99 buy gives marker, then removal. Once
-    /// AdMgr.noAdKey exists it returns early, so the marker is not written again.
-    /// </summary>
-    /// <summary>
     /// The amount in a store's localized price text, whatever its currency sign and decimal mark:
     /// "$ 1.99", "US$1.99" and "1,99 €" give 1.99, "¥1,200" gives 1200.
     /// </summary>
@@ -481,6 +475,12 @@ public class IAP_Ad {
         return (float)(double.Parse(number.Replace(".", string.Empty).Replace(",", string.Empty), CultureInfo.InvariantCulture) / Math.Pow(10, decimals));
     }
 
+    /// <summary>
+    /// Grants ad removal by purchase value. One purchase above 3.90 removes ads at once. Smaller
+    /// purchases only set the "0.99buy" marker the first time, and the second small purchase
+    /// removes ads. Example: a 0.99 buy then a 2.99 buy gives marker, then removal. Once
+    /// AdMgr.noAdKey exists it returns early, so the marker is not written again.
+    /// </summary>
     public static void RmInterAds(double coins) {
         if (ES2.Exists(AdMgr.noAdKey)) {
             Debug.Log("purch noad exist");
