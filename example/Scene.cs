@@ -17,7 +17,7 @@ public static class Scene
     public const string Usage = "commands: click NAME | wait SECONDS | show NAME | back | focus off|on | quit | upgrade"
         + " | gameover KILL LEVEL TASK GOLD KILLER RANK [MODE]";
 
-    // Inspector fields left unassigned: those GAPS.md (O) marks unused, and the panels' own CanvasGroups (the root's).
+    // Inspector fields left unassigned: those no job uses, and the panels' own CanvasGroups (the root's).
     static readonly HashSet<string> unwired = new HashSet<string>
     {
         "BuyTokenUICtrl.AdImage", "BuyTokenUICtrl.CanvasGrp", "GameOverUIController.canvasGroup",

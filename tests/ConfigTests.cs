@@ -4,7 +4,7 @@ using System.Linq;
 using Xunit;
 using L = GameComponentsLookup;
 
-// Issue 8: MyInfoData's tables (src/Resources/GameData.json) and a tank entity's starting stats.
+// MyInfoData's tables (src/Resources/GameData.json) and a tank entity's starting stats.
 public class ConfigTests
 {
     static GameEntity Tank(int id, string skin)

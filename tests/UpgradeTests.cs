@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Issue 3: the tank upgrade page, its timers and TankUpgradeManager, from the host.
+// The tank upgrade page, its timers and TankUpgradeManager, from the host.
 public class UpgradeTests
 {
     // The seven stat bars' values.
