@@ -599,12 +599,11 @@ public class MyInfoData
 	public static AIConfigure getAIConfigure(string num)
 	{
 		AIConfigure result = null;
-		string config = num;
-		if (gameData._AIConfigure.Length != 0 && !string.IsNullOrEmpty(config))
+		if (gameData._AIConfigure.Length != 0 && !string.IsNullOrEmpty(num))
 		{
 			for (int i = 0; i < gameData._AIConfigure.Length; i++)
 			{
-				if (config == gameData._AIConfigure[i].config)
+				if (num == gameData._AIConfigure[i].config)
 				{
 					result = gameData._AIConfigure[i];
 					break;
@@ -622,34 +621,27 @@ public class MyInfoData
 	public static AIInitConfigure getAIInitConfigure(string gameMode, int playerLevel)
 	{
 		AIInitConfigure result = null;
-		string[] array = new string[0];
 		if (gameData._AIInitConfigure.Length != 0 && !string.IsNullOrEmpty(gameMode))
 		{
 			for (int i = 0; i < gameData._AIInitConfigure.Length; i++)
 			{
-				array = gameData._AIInitConfigure[i].playerLevel.Split('-');
+				string[] levelRange = gameData._AIInitConfigure[i].playerLevel.Split('-');
 				// In the third mode, the requested mode is replaced by MidLevel before each row is
 				// compared.
 				if (MainMenuUICtrl.isThirdModle)
 				{
-					GlobalPersistanceData.GameMode midLevel = GlobalPersistanceData.GameMode.MidLevel;
-					gameMode = midLevel.ToString();
+					gameMode = GlobalPersistanceData.GameMode.MidLevel.ToString();
 				}
 				// The row's gameMode cell holds the enum's integer value, which is converted to
 				// its name so it can be compared with the gameMode string.
-				if (i == gameData._AIInitConfigure.Length - 1 || (gameMode == ((GlobalPersistanceData.GameMode)int.Parse(gameData._AIInitConfigure[i].gameMode)).ToString() && playerLevel >= int.Parse(array[0]) && playerLevel <= int.Parse(array[1])))
+				if (i == gameData._AIInitConfigure.Length - 1 || (gameMode == ((GlobalPersistanceData.GameMode)int.Parse(gameData._AIInitConfigure[i].gameMode)).ToString() && playerLevel >= int.Parse(levelRange[0]) && playerLevel <= int.Parse(levelRange[1])))
 				{
 					result = gameData._AIInitConfigure[i];
 					break;
 				}
 			}
 		}
-		Debug.LogFormat("gameMOde:{0},level:{1},config:{2}", new object[3]
-		{
-			gameMode,
-			playerLevel,
-			result.aiConfig
-		});
+		Debug.LogFormat("gameMOde:{0},level:{1},config:{2}", gameMode, playerLevel, result.aiConfig);
 		return result;
 	}
 
@@ -851,16 +843,16 @@ public class MyInfoData
 	/// </summary>
 	public static NameConfigure getNameConfigure()
 	{
-		int num;
+		int index;
 		do
 		{
-			num = UnityEngine.Random.Range(198, gameData._NameConfigure.Length - 1);
+			index = UnityEngine.Random.Range(198, gameData._NameConfigure.Length - 1);
 		}
-		while (nameList.Contains(gameData._NameConfigure[num].RangeName));
-		nameList.Add(gameData._NameConfigure[num].RangeName);
+		while (nameList.Contains(gameData._NameConfigure[index].RangeName));
+		nameList.Add(gameData._NameConfigure[index].RangeName);
 		if (gameData != null)
 		{
-			return gameData._NameConfigure[num];
+			return gameData._NameConfigure[index];
 		}
 		return null;
 	}
@@ -1154,11 +1146,10 @@ public class MyInfoData
 		{
 			if (gameData._GiftPackageConfigure[i].ID == id)
 			{
-				string tank = gameData._GiftPackageConfigure[i].Tank;
-				string[] array = tank.Split('-');
-				for (int j = 0; j < array.Length; j++)
+				string[] tanks = gameData._GiftPackageConfigure[i].Tank.Split('-');
+				for (int j = 0; j < tanks.Length; j++)
 				{
-					list.Add(array[j]);
+					list.Add(tanks[j]);
 				}
 				break;
 			}
@@ -1169,10 +1160,10 @@ public class MyInfoData
 	public static List<string> getGiftPackageTanks(GiftPackageConfigure config)
 	{
 		List<string> list = new List<string>();
-		string[] array = config.Tank.Split('-');
-		for (int i = 0; i < array.Length; i++)
+		string[] tanks = config.Tank.Split('-');
+		for (int i = 0; i < tanks.Length; i++)
 		{
-			list.Add(array[i]);
+			list.Add(tanks[i]);
 		}
 		return list;
 	}
@@ -1208,10 +1199,10 @@ public class MyInfoData
 		TipsByRandom result = null;
 		// The modulo already keeps the index inside the array, so the check below is always true.
 		// An empty table throws here, because it divides by zero.
-		int num = UnityEngine.Random.Range(0, 1000) % _gameData._TipsByRandom.Length;
-		if (num < _gameData._TipsByRandom.Length)
+		int index = UnityEngine.Random.Range(0, 1000) % _gameData._TipsByRandom.Length;
+		if (index < _gameData._TipsByRandom.Length)
 		{
-			result = _gameData._TipsByRandom[num];
+			result = _gameData._TipsByRandom[index];
 		}
 		return result;
 	}
@@ -1408,8 +1399,7 @@ public class MyInfoData
 	/// </summary>
 	public static TaskConfig getTaskConfig(int taskId)
 	{
-		TaskConfig[] taskConfigs = _gameData._TaskConfigs;
-		foreach (TaskConfig taskConfig in taskConfigs)
+		foreach (TaskConfig taskConfig in _gameData._TaskConfigs)
 		{
 			if (taskConfig.id == taskId.ToString())
 			{
@@ -1426,8 +1416,7 @@ public class MyInfoData
 
 	public static TotalTaskConfig getTotalTaskConfig(int day)
 	{
-		TotalTaskConfig[] totalTaskConfigs = _gameData._TotalTaskConfigs;
-		foreach (TotalTaskConfig totalTaskConfig in totalTaskConfigs)
+		foreach (TotalTaskConfig totalTaskConfig in _gameData._TotalTaskConfigs)
 		{
 			if (totalTaskConfig.id == day.ToString())
 			{
@@ -1439,8 +1428,7 @@ public class MyInfoData
 
 	public static BoxConfig GetBoxConfig(int boxId)
 	{
-		BoxConfig[] boxConfigs = _gameData._BoxConfigs;
-		foreach (BoxConfig boxConfig in boxConfigs)
+		foreach (BoxConfig boxConfig in _gameData._BoxConfigs)
 		{
 			if (boxConfig.id == boxId.ToString())
 			{
