@@ -119,7 +119,7 @@ public class GameOverUIController : MonoBehaviour
 
     [SerializeField]
     public CanvasGroup canvasGroup;
-    bool istrue;
+    bool isOpen;
 
     private void Awake()
     {
@@ -256,13 +256,13 @@ public class GameOverUIController : MonoBehaviour
         instance.task = task;
         instance.killByWho = killByWho;
 
-        // istrue guards against opening twice. A second call still overwrites the round fields
+        // isOpen guards against opening twice. A second call still overwrites the round fields
         // above before returning.
-        if (instance.istrue)
+        if (instance.isOpen)
             return;
 
         VibratorCtrl.instance.playVibrator();
-        instance.istrue = true;
+        instance.isOpen = true;
 
         instance.show();
         // Both branches call setMessage the same way. The free-play finish case also clears the
@@ -285,10 +285,10 @@ public class GameOverUIController : MonoBehaviour
     public static void HideGameOverUI()
     {
         // The hide runs only when the screen is open, so calling it again does nothing.
-        if (!instance.istrue)
+        if (!instance.isOpen)
             return;
         instance.inGameOver = false;
-        instance.istrue = false;
+        instance.isOpen = false;
         instance.hide();
         instance.gameOverHide();
         //卡榜去皇冠
@@ -454,7 +454,7 @@ public class GameOverUIController : MonoBehaviour
     public void gameOverShow(bool isCloseRevive)
     {
 
-        istrue = true;
+        isOpen = true;
         gameOverShow(killCount, level, task, isCloseRevive);
     }
 
@@ -520,8 +520,7 @@ public class GameOverUIController : MonoBehaviour
                 var all = thirdTipText.transform.GetComponentsInChildren<Text>();
                 for (int i = 0; i < all.Length; i++)
                 {
-                    var t = all[i];
-                    t.text = MainMenuUICtrl.getContentTxt("123");
+                    all[i].text = MainMenuUICtrl.getContentTxt("123");
                 }
 
                 yield return new WaitForSeconds(2);
@@ -836,9 +835,9 @@ public class GameOverUIController : MonoBehaviour
             // HighLevel first fades in a time-over overlay for one second. The result flow starts
             // only after that, and the overlay is then destroyed.
             var timeOver = Instantiate(Resources.Load<GameObject>("timeOver"));
-            var c = timeOver.GetComponent<CanvasGroup>();
-            c.alpha = 0;
-            c.DOFade(1, 1).OnComplete(() =>
+            var timeOverGroup = timeOver.GetComponent<CanvasGroup>();
+            timeOverGroup.alpha = 0;
+            timeOverGroup.DOFade(1, 1).OnComplete(() =>
             {
                 gameOverShow(killCount, level, task, false);
                 Destroy(timeOver);
@@ -1010,22 +1009,20 @@ public class GameOverUIController : MonoBehaviour
         if (GlobalPersistanceData.CurrentGameMode == GlobalPersistanceData.GameMode.MidLevel && rank == 1)
         {
             GameObject battle = Instantiate(Resources.Load<GameObject>("BattleNo1"));
-            BattleFPXCtrl getFPX = battle.GetComponent<BattleFPXCtrl>();
-            getFPX.init(1);
-            float t = battle.GetComponent<BattleFPXCtrl>().holdOnTime;
+            BattleFPXCtrl fpx = battle.GetComponent<BattleFPXCtrl>();
+            fpx.init(1);
             // The first-place effect plays for holdOnTime seconds before the result UI. initUI is
             // then called with only the kill count, so level and task use their defaults of 1 and
             // 0.
-            StartCoroutine("waitinitUI", t);
+            StartCoroutine("waitinitUI", fpx.holdOnTime);
         }
         else if (GlobalPersistanceData.CurrentGameMode == GlobalPersistanceData.GameMode.HighLevel && rank <= 3)
         {
             FlowAnalytics.Instance.GA_EVENT_GAME_FLOW("h");
             GameObject battle = Instantiate(Resources.Load<GameObject>("BattleNo1"));
-            BattleFPXCtrl getFPX = battle.GetComponent<BattleFPXCtrl>();
-            getFPX.init(rank);
-            float t = battle.GetComponent<BattleFPXCtrl>().holdOnTime;
-            StartCoroutine("waitinitUI", t);
+            BattleFPXCtrl fpx = battle.GetComponent<BattleFPXCtrl>();
+            fpx.init(rank);
+            StartCoroutine("waitinitUI", fpx.holdOnTime);
 
         }
         else
@@ -1059,7 +1056,7 @@ public class GameOverUIController : MonoBehaviour
         MyLog.DebugLog(rankText.text + "   " + killCountText.text, MyLog.LogColor.blue);
         // The tip is chosen from the displayed rank and kill texts, so setMessage must fill those
         // texts before this call.
-        tiptxt.text = GetTip.GetOGameOverTip(int.Parse(rankText.text.ToString()), int.Parse(killCountText.text.ToString()));
+        tiptxt.text = GetTip.GetOGameOverTip(int.Parse(rankText.text), int.Parse(killCountText.text));
 
         var all = transform.Find("Mid/gameover").GetComponentsInChildren<Text>();
         for (int i = 0; i < all.Length; i++)
@@ -1315,7 +1312,7 @@ public class GameOverUIController : MonoBehaviour
 
 
 
-        Singleton<TjTools>.Instance.SetTextureFit(rewardImg, new UnityEngine.Vector2(200, 200));
+        Singleton<TjTools>.Instance.SetTextureFit(rewardImg, new Vector2(200, 200));
         rewardBt.gameObject.SetActive (true);
         // When wudian is 0 the reward button is both scaled to zero and deactivated, matching the
         // ad buttons that Awake hides.
@@ -1477,25 +1474,25 @@ public class GameOverUIController : MonoBehaviour
         int reward = 0;
         if (GlobalPersistanceData.CurrentGameMode == GlobalPersistanceData.GameMode.HighLevel)
         {
-            int isDouble = 1;
+            int times = 1;
             // Only one card is used per round. The five-times card wins over the double card, and
             // one charge of the chosen card is used up each time this runs.
             if (Singleton<PlayerBufferCtrl>.Instance.gemBuffer.Value.ContainsKey(PlayerBufferCtrl.fivetimes) && Singleton<PlayerBufferCtrl>.Instance.gemBuffer.Value[PlayerBufferCtrl.fivetimes] > 0)
             {
-                isDouble = PlayerBufferCtrl.fivetimes;
+                times = PlayerBufferCtrl.fivetimes;
                 Singleton<PlayerBufferCtrl>.Instance.AddGemBufffer(PlayerBufferCtrl.fivetimes, -1);
             }
             else if (Singleton<PlayerBufferCtrl>.Instance.gemBuffer.Value.ContainsKey(PlayerBufferCtrl.doubleTimes) && Singleton<PlayerBufferCtrl>.Instance.gemBuffer.Value[PlayerBufferCtrl.doubleTimes] > 0)
             {
-                isDouble = 2;
+                times = PlayerBufferCtrl.doubleTimes;
                 Singleton<PlayerBufferCtrl>.Instance.AddGemBufffer(PlayerBufferCtrl.doubleTimes, -1);
             }
             coinImg.sprite = gemsp;
             // Gems scale down from the gold count before the multiplier. For example, goldCount
             // 120 with the double card gives (120 / 50 + 1) * 2 = 6 gems; below 50 gold it still
             // gives 1 gem times the multiplier.
-            reward = (_goldCount / 50 + 1) * isDouble;
-            if (isDouble == 1)
+            reward = (_goldCount / 50 + 1) * times;
+            if (times == 1)
             {
                 goldCountText.text = $"+{reward.ToString()}";
             }
@@ -1504,7 +1501,7 @@ public class GameOverUIController : MonoBehaviour
                 // Shows the base part, then the buffer bonus in orange. With reward 6 and a
                 // multiplier of 2 this reads "3" followed by "+3"; integer division keeps both
                 // parts whole.
-                goldCountText.text = $"{reward / isDouble}<color=#FE7A19FF>+{reward - reward / isDouble}</color>";
+                goldCountText.text = $"{reward / times}<color=#FE7A19FF>+{reward - reward / times}</color>";
             }
 
             coinTexView.SetCurrentID(0);
@@ -1512,27 +1509,27 @@ public class GameOverUIController : MonoBehaviour
         else
         {
             coinImg.sprite = coinsp;
-            int isDouble = 1;
+            int times = 1;
             if (Singleton<PlayerBufferCtrl>.Instance.coinBuffer.Value.ContainsKey(PlayerBufferCtrl.fivetimes) && Singleton<PlayerBufferCtrl>.Instance.coinBuffer.Value[PlayerBufferCtrl.fivetimes] > 0)
             {
-                isDouble = PlayerBufferCtrl.fivetimes;
+                times = PlayerBufferCtrl.fivetimes;
                 Singleton<PlayerBufferCtrl>.Instance.AddCoinBufffer(PlayerBufferCtrl.fivetimes, -1);
             }
             else if (Singleton<PlayerBufferCtrl>.Instance.coinBuffer.Value.ContainsKey(PlayerBufferCtrl.doubleTimes) && Singleton<PlayerBufferCtrl>.Instance.coinBuffer.Value[PlayerBufferCtrl.doubleTimes] > 0)
             {
-                isDouble = 2;
+                times = PlayerBufferCtrl.doubleTimes;
                 Singleton<PlayerBufferCtrl>.Instance.AddCoinBufffer(PlayerBufferCtrl.doubleTimes, -1);
             }
             // Coins are the round's gold times the multiplier. For example, 40 gold with the
             // five-times card gives 200, shown as "40" plus an orange "+160".
-            reward = _goldCount * isDouble;
-            if (isDouble == 1)
+            reward = _goldCount * times;
+            if (times == 1)
             {
                 goldCountText.text = $"+{reward.ToString()}";
             }
             else
             {
-                goldCountText.text = $"{reward / isDouble}<color=#FE7A19FF>+{reward - reward / isDouble}</color>";
+                goldCountText.text = $"{reward / times}<color=#FE7A19FF>+{reward - reward / times}</color>";
             }
 
 
@@ -1542,14 +1539,14 @@ public class GameOverUIController : MonoBehaviour
         return reward;
     }
 
-    public int UpdateExp(int skillCount, int rank)
+    public int UpdateExp(int killCount, int rank)
     {
 
         int levelExp = 0;
         // The kill table is read as rising thresholds. Below the first threshold the last row's
         // exp is used. Otherwise the last row whose killCount is reached sets levelExp, and the
         // final row is never reached by the loop.
-        if (skillCount < int.Parse(MyInfoData.getLevelExpSkillConfig()[0].killCount))
+        if (killCount < int.Parse(MyInfoData.getLevelExpSkillConfig()[0].killCount))
         {
             levelExp = int.Parse(MyInfoData.getLevelExpSkillConfig()[MyInfoData.getLevelExpSkillConfig().Length - 1].expCount);
         }
@@ -1557,7 +1554,7 @@ public class GameOverUIController : MonoBehaviour
         {
             for (int i = 0; i < MyInfoData.getLevelExpSkillConfig().Length - 1; i++)
             {
-                if (skillCount >= int.Parse(MyInfoData.getLevelExpSkillConfig()[i].killCount))
+                if (killCount >= int.Parse(MyInfoData.getLevelExpSkillConfig()[i].killCount))
                 {
                     levelExp = int.Parse(MyInfoData.getLevelExpSkillConfig()[i].expCount);
                 }
@@ -1589,32 +1586,32 @@ public class GameOverUIController : MonoBehaviour
                 }
             }
         }
-        int isDouble = 1;
+        int times = 1;
 
         if (Singleton<PlayerBufferCtrl>.Instance.expBuffer.Value.ContainsKey(PlayerBufferCtrl.fivetimes) && Singleton<PlayerBufferCtrl>.Instance.expBuffer.Value[PlayerBufferCtrl.fivetimes] > 0)
         {
-            isDouble = PlayerBufferCtrl.fivetimes;
+            times = PlayerBufferCtrl.fivetimes;
             Singleton<PlayerBufferCtrl>.Instance.AddExpBuffer(PlayerBufferCtrl.fivetimes, -1);
         }
         else if (Singleton<PlayerBufferCtrl>.Instance.expBuffer.Value.ContainsKey(PlayerBufferCtrl.doubleTimes) && Singleton<PlayerBufferCtrl>.Instance.expBuffer.Value[PlayerBufferCtrl.doubleTimes] > 0)
         {
-            isDouble = 2;
+            times = PlayerBufferCtrl.doubleTimes;
             Singleton<PlayerBufferCtrl>.Instance.AddExpBuffer(PlayerBufferCtrl.doubleTimes, -1);
         }
 
         //经验公式修改
-        int exp = (levelExp + rankExp + Singleton<PlayerInfoSystem>.Instance.baseExp) * isDouble;
+        int exp = (levelExp + rankExp + Singleton<PlayerInfoSystem>.Instance.baseExp) * times;
 
         // Exp is added to the stored total here, so each call adds again; this is reached once per
         // _gameOverShow.
         PlayerInfoSystem.SetplayerExp(PlayerInfoSystem.playerExp.Value + exp);
-        if (isDouble == 1)
+        if (times == 1)
         {
             instance.expTxt.text = $"+{exp}";
         }
         else
         {
-            instance.expTxt.text = $"{exp / isDouble}<color=#FE7A19FF>+{exp - exp / isDouble}</color>";
+            instance.expTxt.text = $"{exp / times}<color=#FE7A19FF>+{exp - exp / times}</color>";
         }
         // Returns only the exp gained in this round, not the new total.
         return exp;//返回值  是 当前战斗  增加的经验值
