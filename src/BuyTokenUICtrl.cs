@@ -6,7 +6,6 @@ using UI;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using UnityEngine.UI;
 using UniRx;
 public class BuyTokenUICtrl : MonoBehaviour
 {

@@ -269,14 +269,14 @@ public class IAP_Ad {
         // Tank demo goods are matched before the switch. On a match with a subscribed event it
         // returns at once, so the switch never runs for that id. If the event has no subscribers
         // the loop goes on and the id falls through to the switch.
-        foreach (var i in TankFreeManager.Instance.demoGoodInfoDic) {
-            if (i.Value.goodId == id) {
+        foreach (var demoGood in TankFreeManager.Instance.demoGoodInfoDic) {
+            if (demoGood.Value.goodId == id) {
                 if (TankFreeManager.tanFreeBuySuccessEvent != null) {
                     TankFreeManager.tanFreeBuySuccessEvent();
                     // The amount is read from the store's localized price text, in any currency
                     // format.
-                    Debug.Log("购买礼包价格：" + LocalPriceValue(i.Value.localPrice));
-                    RmInterAds(LocalPriceValue(i.Value.localPrice));
+                    Debug.Log("购买礼包价格：" + LocalPriceValue(demoGood.Value.localPrice));
+                    RmInterAds(LocalPriceValue(demoGood.Value.localPrice));
                     return;
                 }
             }

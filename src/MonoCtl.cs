@@ -90,11 +90,11 @@ public class MonoCtl : MonoSingleton<MonoCtl> {
     /// <summary>
     /// Lets non-MonoBehaviour code run a coroutine on the singleton; null is ignored.
     /// </summary>
-    public static void SendEvent(IEnumerator mt)
+    public static void SendEvent(IEnumerator routine)
     {
-        if (mt != null)
+        if (routine != null)
         {
-            MonoSingleton<MonoCtl>.Instance.StartCoroutine(mt);
+            MonoSingleton<MonoCtl>.Instance.StartCoroutine(routine);
         }
     }
     #endregion

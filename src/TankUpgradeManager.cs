@@ -79,7 +79,7 @@ public class TankUpgradeManager : Singleton<TankUpgradeManager>
         // Init must run only once; each call adds another listener and another coin subscription.
         GameEvent.eventTankUpgradeSuccess.AddListener(UpgradeEvent);
 
-        GlobalPersistanceData.Instance.MyCoin.Subscribe(xx => {
+        GlobalPersistanceData.Instance.MyCoin.Subscribe(coin => {
             SetIsShowPoint();
         });
  
@@ -205,7 +205,7 @@ public class TankUpgradeManager : Singleton<TankUpgradeManager>
     /// </summary>
     public void SetIsShowPoint()
     {
-        bool dd=false;
+        bool showPoint=false;
         foreach (var item in dicTankLevel)
         {
             // The badge lights when any owned tank below the cap of 9 has its next level
@@ -213,17 +213,17 @@ public class TankUpgradeManager : Singleton<TankUpgradeManager>
             TankUpgradeConfig config= MyInfoData.getTankUpgradeConfig(item.Key)[item.Value];
             if(item.Value < 9 && GlobalPersistanceData.GetCoinCount()>=int.Parse(config.consumeCoin))
             {
-                dd = true;
+                showPoint = true;
                 break;
             }
         }
         // Pending upgrade effects keep the badge on even when nothing is affordable.
         if (tankUpgradeAniLis.Count > 0)
         {
-            dd = true;
+            showPoint = true;
         }
         
-        isShowPoint.Value= dd;
+        isShowPoint.Value= showPoint;
     }
 
 }

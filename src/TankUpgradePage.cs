@@ -161,10 +161,10 @@ public class TankUpgradePage : TTUIPage
         // owned list, seleteIndex keeps the value set by Reflesh, which is 0.
         if (_data != null)
         {
-            int datainttankid = int.Parse(_data.ToString());
+            int tankId = int.Parse(_data.ToString());
             for (int i = 0; i < data.ownerTankIdLis.Count; i++)
             {
-                if (data.ownerTankIdLis[i] == datainttankid)
+                if (data.ownerTankIdLis[i] == tankId)
                 {
                     data.seleteIndex = i;
                 }
@@ -261,7 +261,7 @@ public class TankUpgradePage : TTUIPage
         // are left unchanged.
         for (int i = 0; i < gridBar.childCount; i++)
         {
-            Transform child = gridBar.GetChild(i).transform;
+            Transform child = gridBar.GetChild(i);
             Text propertyTxt = Find(child.gameObject, "propertyTxt").GetComponent<Text>();
             Text percentTxt = Find(child.gameObject, "percentTxt").GetComponent<Text>();
             Image gridImg = Find(child.gameObject, "gridImg").GetComponent<Image>();
