@@ -275,8 +275,9 @@ public class IAP_Ad {
                     TankFreeManager.tanFreeBuySuccessEvent();
                     // The amount is read from the store's localized price text, in any currency
                     // format.
-                    Debug.Log("购买礼包价格：" + LocalPriceValue(demoGood.Value.localPrice));
-                    RmInterAds(LocalPriceValue(demoGood.Value.localPrice));
+                    float price = LocalPriceValue(demoGood.Value.localPrice);
+                    Debug.Log("购买礼包价格：" + price);
+                    RmInterAds(price);
                     return;
                 }
             }
